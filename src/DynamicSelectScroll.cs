@@ -971,9 +971,8 @@ public class DynamicSelectScroll : MonoBehaviour
 
     float GetSkAniDurationTime(GameObject skGo, string aniName)
     {
-		// Returns 0 unless both a SkeletonGraphic and a SkeletonAnimation are present, so the
-		// SkeletonGraphic branch below is not reached.
-		if (skGo == null || skGo.GetComponent<SkeletonGraphic>() == null || skGo.GetComponent<SkeletonAnimation>() == null)
+		// Returns 0 when there is neither a SkeletonGraphic nor a SkeletonAnimation.
+		if (skGo == null || skGo.GetComponent<SkeletonGraphic>() == null && skGo.GetComponent<SkeletonAnimation>() == null)
 		{
 			return 0;
 		}
@@ -1113,7 +1112,7 @@ public class DynamicSelectScroll : MonoBehaviour
     {
         // Numbers here are 1-based and 0 is rejected; ShowGameObjectToScreenCenterByName passes 0
         // when no key matches, so nothing moves.
-        if (showNum < 0 || showNum > mItemConfingArray.array.Length)
+        if (showNum < 1 || showNum > mItemConfingArray.array.Length)
         {
             return;
         }
@@ -1248,16 +1247,15 @@ public class DynamicSelectScroll : MonoBehaviour
     public void ShowMapLeftPos(float moveTime = 0, AutoMoveEndCallback callback = null)
     {
         CheckIsInitItem();
-        // Passes the 0-based leftmost config index to a 1-based method, so it is not quite the
-        // leftmost card.
-        ShowGameObjectToScreenCenterByNum(mLeftmostItemConfigNum, moveTime, 0, false, callback);
+        // The config index is 0-based and the method takes 1-based numbers.
+        ShowGameObjectToScreenCenterByNum(mLeftmostItemConfigNum + 1, moveTime, 0, false, callback);
     }
 
     // 滚动到地图最右边的位置
     public void ShowMapRightPos(float moveTime = 0, AutoMoveEndCallback callback = null)
     {
         CheckIsInitItem();
-        ShowGameObjectToScreenCenterByNum(mRightmostItemConfigNum, moveTime, 0, false, callback);
+        ShowGameObjectToScreenCenterByNum(mRightmostItemConfigNum + 1, moveTime, 0, false, callback);
     }
 
     // 强制性的滚动到推荐的关卡位置

@@ -6,7 +6,7 @@ public class ItemDownload : MonoBehaviour
 {
     [Header("---item的相关属性---")]
     // item的相关配置读取
-    public SelectScroll.ItemConfig itemConfig = null;
+    public DynamicSelectScroll.ItemConfig itemConfig = null;
     // 此动画条目是否默认开启下载此动画且在条目上显示下载进度
     public bool isUseDownloadProperty = false;
     private GameObject mDefaultPicGo;
@@ -74,7 +74,7 @@ public class ItemDownload : MonoBehaviour
         mWaveProgressGo.SetActive(false);
     }
 
-    void InitItem(GameObject itemGo, SelectScroll.ItemConfig config)
+    void InitItem(GameObject itemGo, DynamicSelectScroll.ItemConfig config)
     {
     }
 

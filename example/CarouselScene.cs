@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using Spine;
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Example
+{
+    /// <summary>The main screen's level picker, built as the game's scene holds it, on the item data shipped in src/.</summary>
+    public class CarouselScene
+    {
+        public DynamicSelectScroll scroll;
+        public GameObject scrollGo;
+
+        public static CarouselScene Build(string channel = "DEFAULT", bool looping = false)
+        {
+            GameObject canvas = Scene.NewCanvas();
+            Device.Build.channelName = channel;
+            GameObject go = new GameObject("selectScroll");
+            go.SetActive(false);
+            go.transform.SetParent(canvas.transform, false);
+            Scene.Child(go, "itemLayer");
+            var scroll = go.AddComponent<DynamicSelectScroll>();
+            scroll.ItemPrefabGo = ItemPrefab();
+            scroll.ItemMoreGamePrefabGo = new GameObject("moreGamePrefab");
+            scroll.ItemMoreGamePrefabGo.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 400);
+            Resources.Register("prefab/moreGame", scroll.ItemMoreGamePrefabGo);
+            scroll.IsHaveEndType = !looping;
+            go.SetActive(true);
+            EngineHost.RunFrame(Scene.Frame);
+            return new CarouselScene { scroll = scroll, scrollGo = go };
+        }
+
+        private static GameObject ItemPrefab()
+        {
+            var prefab = new GameObject("itemPrefab");
+            prefab.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 400);
+            prefab.AddComponent<MainSceneItemConfig>();
+            GameObject sk = Scene.Child(prefab, "itemSk");
+            var data = new SkeletonData();
+            data.animations.Add(new Spine.Animation("aniMid", 1f));
+            data.animations.Add(new Spine.Animation("aniIdle", 2f));
+            data.animations.Add(new Spine.Animation("aniSelect", 1f));
+            data.slots.Add(new SlotData("xingzhuang"));
+            data.slots.Add(new SlotData("lianrou"));
+            data.defaultSkin.SetAttachment(0, "xingzhuang", new RegionAttachment("xingzhuang"));
+            data.defaultSkin.SetAttachment(1, "lianrou", new RegionAttachment("lianrou"));
+            sk.AddComponent<SkeletonAnimation>().skeletonData = data;
+            sk.AddComponent<MeshRenderer>().sharedMaterial = new Material();
+            sk.AddComponent<SpineAttachmentChange>();
+            Scene.Child(prefab, "lock").AddComponent<Image>();
+            Resources.Register("prefab/item", prefab);
+            return prefab;
+        }
+
+        public GameObject Centre => scroll.GetScreenMidItemGo();
+
+        public GameObject Card(string key) => scroll.GetAllItemList().FirstOrDefault(c => c.name == key);
+
+        /// <summary>x of a card on screen in UI units, 0 at the centre.</summary>
+        public static float X(GameObject card) => card.transform.position.x * 100;
+
+        public static string Animation(GameObject card)
+        {
+            GameObject sk = WJUtils.FindGameObjectByNameInAllChildren(card, "itemSk");
+            TrackEntry entry = sk ? sk.GetComponent<SkeletonAnimation>().AnimationState.GetCurrent(0) : null;
+            return entry == null ? "-" : entry.Animation.name;
+        }
+
+        /// <summary>A drag across the row on the given card (or the scroll), then the release.</summary>
+        public void Drag(GameObject target, float dragPixels)
+        {
+            Vector2 from = new Vector2(512, 384);
+            PointerHost.Drag(target ?? scrollGo, from, from + new Vector2(dragPixels, 0), 10, Scene.Frame);
+        }
+
+        public void Print(string step)
+        {
+            GameObject centre = Centre;
+            Console.WriteLine($"-- {step}: centre {(centre ? centre.name : "none")} playing {(centre ? Animation(centre) : "-")}");
+            foreach (GameObject card in scroll.GetAllItemList().OrderBy(X))
+            {
+                GameObject lockGo = WJUtils.FindGameObjectByNameInAllChildren(card, "lock");
+                Console.WriteLine($"   {card.name,-10} x {X(card),8:F1}  scale {card.transform.localScale.x:F2}{(lockGo && lockGo.activeSelf ? "  [locked]" : "")}");
+            }
+        }
+
+        public static void Run(string[] args)
+        {
+            float dragPixels = float.Parse(Program.Arg(args, 0, "-300"));
+            string key = Program.Arg(args, 1, "item07");
+            CarouselScene scene = Build(Program.Arg(args, 2, "DEFAULT"), Program.Arg(args, 3, "bounded") == "looping");
+            scene.scroll.SetItemOnSingleClickCallback((go, data) => Console.WriteLine($"   (clicked {go.name})"));
+            scene.scroll.SetItemOnTouchEndCallback((go, data) => Console.WriteLine($"   (touch end on {go.name})"));
+            Scene.Wait(0.5f);
+            scene.Print("start");
+            scene.Drag(scene.scroll.GetAllItemList()[1], dragPixels);
+            Scene.Wait(0.1f);
+            scene.Print($"dragged {dragPixels} px, released");
+            Scene.Wait(1.5f);
+            scene.Print("settled");
+            Scene.Wait(scene.scroll.NoTouchAniDelayTime + 0.5f);
+            scene.Print($"after {scene.scroll.NoTouchAniDelayTime} s without a touch");
+            PointerHost.Tap(scene.Centre, new Vector2(512, 384));
+            scene.scroll.ShowGameObjectToScreenCenterByName(key, 0.5f);
+            Scene.Wait(1f);
+            scene.Print($"ShowGameObjectToScreenCenterByName({key})");
+            scene.scroll.ShowGameObjectToScreenCenterByName("unknown", 0.5f);
+            Scene.Wait(1f);
+            scene.Print("ShowGameObjectToScreenCenterByName(unknown)");
+            scene.scroll.ShowMapLeftPos(0.5f);
+            Scene.Wait(1f);
+            scene.Print("ShowMapLeftPos");
+            scene.scroll.ShowMapRightPos(0.5f);
+            Scene.Wait(1f);
+            scene.Print("ShowMapRightPos");
+            scene.scroll.ShowAutoMoveAniWithFirstShowAni(() => Console.WriteLine("   (first-show callback)"));
+            Scene.Wait(2f);
+            scene.Print("ShowAutoMoveAniWithFirstShowAni");
+        }
+    }
+}

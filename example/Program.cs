@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Example
+{
+    public static class Program
+    {
+        private static readonly Dictionary<string, (string usage, Action<string[]> run)> sScenes = new Dictionary<string, (string, Action<string[]>)>
+        {
+            ["carousel"] = ("[dragPixels=-300] [keyToCentre=item07] [channel=DEFAULT]  level-select carousel", CarouselScene.Run),
+        };
+
+        public static int Main(string[] args)
+        {
+            if (args.Length == 0 || !sScenes.ContainsKey(args[0]))
+            {
+                Console.WriteLine("usage: dotnet run --project example -- <scene> [args]");
+                Console.WriteLine("scenes:");
+                foreach (var scene in sScenes)
+                    Console.WriteLine($"  {scene.Key} {scene.Value.usage}");
+                return args.Length == 0 ? 0 : 1;
+            }
+            UnityEngine.Debug.quiet = true;
+            sScenes[args[0]].run(args.Skip(1).ToArray());
+            return 0;
+        }
+
+        public static string Arg(string[] args, int index, string fallback) => index < args.Length ? args[index] : fallback;
+    }
+}
