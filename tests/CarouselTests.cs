@@ -23,3 +23,78 @@ public class CarouselTests
         Assert.Equal("aniIdle", CarouselScene.Animation(scene.Centre));
     }
 }
+
+public class CarouselRuleTests
+{
+    private static string[] Keys(CarouselScene scene) => scene.scroll.GetAllItemList().Select(c => c.name).ToArray();
+
+    [Fact]
+    public void AuditChannelLeavesOutMoreGameCards()
+    {
+        CarouselScene scene = CarouselScene.Build();
+        scene.scroll.ShowGameObjectToScreenCenterByName("item07");
+        Assert.Contains("moreGame01", Keys(scene));
+
+        scene = CarouselScene.Build("AUDIT");
+        scene.scroll.ShowGameObjectToScreenCenterByName("item07");
+        Assert.DoesNotContain(Keys(scene), k => k.Contains("moreGame"));
+        Assert.Equal("item07", scene.Centre.name);
+    }
+
+    [Fact]
+    public void OnlyTheIapLockedCardShowsItsLockWhileUnpaid()
+    {
+        CarouselScene scene = CarouselScene.Build();
+        var locked = scene.scroll.GetAllItemList().Where(c => WJUtils.FindGameObjectByNameInAllChildren(c, "lock").activeSelf).Select(c => c.name);
+        Assert.Equal(new[] { "item05" }, locked);
+    }
+
+    [Fact]
+    public void LoopingRowRebuildsCardsThatLeaveOneSideOnTheOther()
+    {
+        CarouselScene scene = CarouselScene.Build(looping: true);
+        scene.Drag(null, 900);
+        Scene.Wait(1.5f);
+        Assert.Equal(5, scene.scroll.GetAllItemList().Count);
+        Assert.Contains("item09", Keys(scene));
+        Assert.Equal(0, CarouselScene.X(scene.Centre), 1);
+    }
+
+    [Fact]
+    public void BoundedRowSpringsBackAtItsEnd()
+    {
+        CarouselScene scene = CarouselScene.Build();
+        scene.Drag(null, 900);
+        Scene.Wait(1.5f);
+        Assert.Equal("item01", scene.Centre.name);
+        Assert.Equal(0, CarouselScene.X(scene.Centre), 1);
+    }
+
+    [Fact]
+    public void UnknownNameMovesNothing()
+    {
+        CarouselScene scene = CarouselScene.Build();
+        scene.scroll.ShowGameObjectToScreenCenterByName("item07", 0.5f);
+        Scene.Wait(1);
+        float[] before = scene.scroll.GetAllItemList().Select(CarouselScene.X).ToArray();
+
+        scene.scroll.ShowGameObjectToScreenCenterByName("unknown", 0.5f);
+        Scene.Wait(1);
+
+        Assert.Equal("item07", scene.Centre.name);
+        Assert.Equal(before, scene.scroll.GetAllItemList().Select(CarouselScene.X).ToArray());
+    }
+
+    [Fact]
+    public void FirstShowEndsOnTheEndCardAndThenCallsBack()
+    {
+        CarouselScene scene = CarouselScene.Build();
+        int calls = 0;
+        scene.scroll.ShowAutoMoveAniWithFirstShowAni(() => calls++);
+        Scene.Wait(scene.scroll.ShowAutoMoveAniTime * 0.5f);
+        Assert.Equal(0, calls);
+        Scene.Wait(scene.scroll.ShowAutoMoveAniTime);
+        Assert.Equal(1, calls);
+        Assert.Equal("item0" + scene.scroll.AutoMoveAniEndNum, scene.Centre.name);
+    }
+}

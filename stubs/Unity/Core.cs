@@ -108,6 +108,14 @@ namespace UnityEngine
                 Collect(this, result);
             return result.ToArray();
         }
+        internal List<Component> GetComponentsInChildrenAll()
+        {
+            var result = new List<Component>(components);
+            foreach (Transform child in transform.children)
+                result.AddRange(child.gameObject.GetComponentsInChildrenAll());
+            return result;
+        }
+
         private static void Collect<T>(GameObject go, List<T> result)
         {
             result.AddRange(go.components.Where(c => !c.destroyed).OfType<T>());
@@ -316,18 +324,19 @@ namespace UnityEngine
                 obj.destroyed = true;
                 return;
             }
-            foreach (Transform child in go.transform.children.ToList())
-                DestroyObject(child.gameObject);
-            foreach (Component c in go.components.ToList())
-            {
-                if (c is MonoBehaviour mb && mb.awoken)
+            // OnDestroy runs, parent first, while the whole tree is still there; then it goes.
+            List<Component> all = go.GetComponentsInChildrenAll();
+            foreach (MonoBehaviour mb in all.OfType<MonoBehaviour>())
+                if (mb.awoken && !mb.destroyed)
                     mb.Call("OnDestroy");
+            foreach (Component c in all)
+            {
                 c.destroyed = true;
+                c.gameObject.destroyed = true;
             }
             if (go.transform.parent)
                 go.transform.parent.children.Remove(go.transform);
             roots.Remove(go);
-            go.destroyed = true;
         }
 
         internal static Object Clone(Object original, Transform parent)
