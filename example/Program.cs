@@ -8,7 +8,8 @@ namespace Example
     {
         private static readonly Dictionary<string, (string usage, Action<string[]> run)> sScenes = new Dictionary<string, (string, Action<string[]>)>
         {
-            ["carousel"] = ("[dragPixels=-300] [keyToCentre=item07] [channel=DEFAULT]  level-select carousel", CarouselScene.Run),
+            ["carousel"] = ("[dragPixels=-300] [keyToCentre=item07] [channel=DEFAULT] [bounded|looping]  level-select carousel", CarouselScene.Run),
+            ["toolbar"] = ("[pullUpPixels=300] [sidewaysPixels=-150]  toolbar items tapped, pulled out or scrolled", ToolbarScene.Run),
         };
 
         public static int Main(string[] args)
