@@ -10,6 +10,7 @@ namespace Example
         {
             ["carousel"] = ("[dragPixels=-300] [keyToCentre=item07] [channel=DEFAULT] [bounded|looping]  level-select carousel", CarouselScene.Run),
             ["toolbar"] = ("[pullUpPixels=300] [sidewaysPixels=-150]  toolbar items tapped, pulled out or scrolled", ToolbarScene.Run),
+            ["scrollhelper"] = ("[page=3]  ScrollRectHelper's ScrollToPage and ScrollToView on a horizontal and a vertical list", ScrollHelperScene.Run),
         };
 
         public static int Main(string[] args)
