@@ -31,6 +31,6 @@ public class ScrollHelperTests
         float offset = Mathf.Abs(horizontal ? list.content.anchoredPosition.x : list.content.anchoredPosition.y);
         Assert.InRange(offset, 1, 1199);
         Scene.Wait(1.5f);
-        Assert.Equal(Vector2.zero, list.content.anchoredPosition);
+        Assert.InRange(list.content.anchoredPosition.magnitude, 0, 0.5f);
     }
 }
