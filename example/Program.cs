@@ -11,6 +11,7 @@ namespace Example
             ["carousel"] = ("[dragPixels=-300] [keyToCentre=item07] [channel=DEFAULT] [bounded|looping]  level-select carousel", CarouselScene.Run),
             ["toolbar"] = ("[pullUpPixels=300] [sidewaysPixels=-150]  toolbar items tapped, pulled out or scrolled", ToolbarScene.Run),
             ["scrollhelper"] = ("[page=3]  ScrollRectHelper's ScrollToPage and ScrollToView on a horizontal and a vertical list", ScrollHelperScene.Run),
+            ["kite"] = ("[ropeChainCount=5]  kite on a rope built from the link prefab", KiteScene.Run),
         };
 
         public static int Main(string[] args)

@@ -103,6 +103,9 @@ public class KiteAndRope : MonoBehaviour {
     /// </summary>
     void Start () {
 		InitVariables();
+		if ( IsUseEditorInitRope ) {
+			InitRopeWithEditor();
+		}
 		// Everything starts frozen until SetEnabledWithAllRigidbody(true) is called.
 		SetEnabledWithAllRigidbody(false);
 	}
