@@ -12,6 +12,7 @@ namespace Example
             ["toolbar"] = ("[pullUpPixels=300] [sidewaysPixels=-150]  toolbar items tapped, pulled out or scrolled", ToolbarScene.Run),
             ["scrollhelper"] = ("[page=3]  ScrollRectHelper's ScrollToPage and ScrollToView on a horizontal and a vertical list", ScrollHelperScene.Run),
             ["kite"] = ("[ropeChainCount=5]  kite on a rope built from the link prefab", KiteScene.Run),
+            ["paint"] = ("[dragSteps=6]  tracing a line with the pen", PaintScene.Run),
         };
 
         public static int Main(string[] args)

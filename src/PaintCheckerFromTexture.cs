@@ -70,6 +70,7 @@ public class PaintCheckerFromTexture : MonoBehaviour
     {
         var drawPoints = GetComponent<LineChecker>().drawPoints;
         bool endDraw = false;
+        bool wasPaintEnd = drawedPoints.Count >= drawPoints.Count * endProcess;
         // The last guide point is left out here; the pen's own position is painted after the loop
         // instead.
         for (int i = 0; i < drawPoints.Count - 1; i++)
@@ -86,6 +87,11 @@ public class PaintCheckerFromTexture : MonoBehaviour
         if (endDraw)
         {
             painter.EndDraw();
+        }
+        // onPaintEnd fires once, in the frame that paints the share endProcess of the guide points.
+        if (!wasPaintEnd && drawedPoints.Count >= drawPoints.Count * endProcess && onPaintEnd != null)
+        {
+            onPaintEnd(this);
         }
     }
     public void EndDraw()
