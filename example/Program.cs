@@ -13,6 +13,7 @@ namespace Example
             ["scrollhelper"] = ("[page=3]  ScrollRectHelper's ScrollToPage and ScrollToView on a horizontal and a vertical list", ScrollHelperScene.Run),
             ["kite"] = ("[ropeChainCount=5]  kite on a rope built from the link prefab", KiteScene.Run),
             ["paint"] = ("[dragSteps=6]  tracing a line with the pen", PaintScene.Run),
+            ["splicing"] = ("[pieceName ...]  picture puzzle pieces (default: head body leftHand rightHand)", SplicingScene.Run),
         };
 
         public static int Main(string[] args)
