@@ -14,6 +14,8 @@ namespace Example
             ["kite"] = ("[ropeChainCount=5]  kite on a rope built from the link prefab", KiteScene.Run),
             ["paint"] = ("[dragSteps=6]  tracing a line with the pen", PaintScene.Run),
             ["splicing"] = ("[pieceName ...]  picture puzzle pieces (default: head body leftHand rightHand)", SplicingScene.Run),
+            ["download"] = ("[file ...]  downloads from the resource server stand-in, then loads from the bundle", DownloadScene.Run),
+            ["server"] = ("[folder]  runs the resource server stand-in alone on the settings' address", DownloadScene.Serve),
         };
 
         public static int Main(string[] args)
