@@ -15,6 +15,7 @@ namespace Example
             ["paint"] = ("[dragSteps=6]  tracing a line with the pen", PaintScene.Run),
             ["splicing"] = ("[pieceName ...]  picture puzzle pieces (default: head body leftHand rightHand)", SplicingScene.Run),
             ["download"] = ("[file ...]  downloads from the resource server stand-in, then loads from the bundle", DownloadScene.Run),
+            ["itemdownload"] = ("[key ...]  level cards that download their bundle (default: item02, which the server has, and item09)", ItemDownloadScene.Run),
             ["server"] = ("[folder]  runs the resource server stand-in alone on the settings' address", DownloadScene.Serve),
         };
 

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.IO;
+using AssetBundleBrowser;
+using DownloadModule;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,6 +25,21 @@ public class ItemDownload : MonoBehaviour
 
     public void StartDownload()
     {
+        mDownloadingTextGo.SetActive(true);
+        mWaveProgressGo.SetActive(true);
+        StartDownloadUpdateCallback(0);
+        string bundleName = itemConfig.key.ToLower();
+        Queue<PathPair> paths = new Queue<PathPair>();
+        paths.Enqueue(new PathPair(IScriptableObjectReader<SettingReader, SettingAsset>.ScriptableObject.downloadServerUrl + bundleName, GetBundlePath(itemConfig)));
+        bool isComplete = false;
+        new DownLoadQueue(paths, path => { isComplete = true; StartDownloadUpdateCallback(1); }, error => Debug.LogError(error.Message)).StartDownLoad();
+        StartDownloadEndCallback(isComplete);
+    }
+
+    // 条目的资源包下载后所在的路径，包名是条目key的小写
+    string GetBundlePath(DynamicSelectScroll.ItemConfig config)
+    {
+        return DownLoadResources.GetResourceRootPath() + config.key.ToLower();
     }
 
     // 此动画是否可以播放，true可以播放，否则不能播放
@@ -33,6 +52,7 @@ public class ItemDownload : MonoBehaviour
 
     public void RefreshItemDownloadState()
     {
+        mDownloadStateGo.SetActive(isUseDownloadProperty && !File.Exists(GetBundlePath(itemConfig)));
     }
 
     // 下载动画过程中的回调 progress范围:0~1
@@ -76,6 +96,10 @@ public class ItemDownload : MonoBehaviour
 
     void InitItem(GameObject itemGo, DynamicSelectScroll.ItemConfig config)
     {
+        mItemNameGo.GetComponent<Text>().text = config.key;
+        bool isShowSk = !isUseDownloadProperty || File.Exists(GetBundlePath(config));
+        mSkGo.SetActive(isShowSk);
+        mDefaultPicGo.SetActive(!isShowSk);
     }
 
     void InitItemAllThing()

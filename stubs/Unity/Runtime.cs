@@ -73,7 +73,11 @@ namespace UnityEngine
     {
         public static bool quiet;
         public static readonly List<string> errors = new List<string>();
-        public static void Log(object message) { if (!quiet) Console.WriteLine("[log] " + message); }
+        public static void Log(object message)
+        {
+            Application.logMessageReceived?.Invoke(message?.ToString(), "", LogType.Log);
+            if (!quiet) Console.WriteLine("[log] " + message);
+        }
         public static void LogWarning(object message) { if (!quiet) Console.WriteLine("[warning] " + message); }
         public static void LogError(object message)
         {
@@ -92,8 +96,12 @@ namespace UnityEngine
 
     public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English }
 
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
     public static class Application
     {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static LogCallback logMessageReceived;
         public static string dataPath = Path.Combine(AppContext.BaseDirectory, "Assets");
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "kidsgame-persistent");
         public static SystemLanguage systemLanguage = SystemLanguage.English;
