@@ -93,7 +93,10 @@ namespace Example
             string key = Program.Arg(args, 1, "item07");
             CarouselScene scene = Build(Program.Arg(args, 2, "DEFAULT"), Program.Arg(args, 3, "bounded") == "looping");
             scene.scroll.SetItemOnSingleClickCallback((go, data) => Console.WriteLine($"   (clicked {go.name})"));
-            scene.scroll.SetItemOnTouchEndCallback((go, data) => Console.WriteLine($"   (touch end on {go.name})"));
+            int moves = 0;
+            scene.scroll.SetItemOnTouchBeginCallback((go, data) => Console.WriteLine($"   (touch begin on {go.name})"));
+            scene.scroll.SetItemOnMovingCallback((go, data) => moves++);
+            scene.scroll.SetItemOnTouchEndCallback((go, data) => Console.WriteLine($"   (touch end on {go.name} after {moves} moves)"));
             Scene.Wait(0.5f);
             scene.Print("start");
             scene.Drag(scene.scroll.GetAllItemList()[1], dragPixels);
@@ -116,6 +119,11 @@ namespace Example
             scene.scroll.ShowMapRightPos(0.5f);
             Scene.Wait(1f);
             scene.Print("ShowMapRightPos");
+            scene.scroll.ShowGameObjectToScreenCenterByName("item01", 1f, 0, false, () => Console.WriteLine("   (never: stopped)"));
+            Scene.Wait(0.3f);
+            scene.scroll.StopAutoMoveAni();
+            Scene.Wait(1f);
+            scene.Print("ShowGameObjectToScreenCenterByName(item01) stopped after 0.3 s by StopAutoMoveAni");
             scene.scroll.ShowAutoMoveAniWithFirstShowAni(() => Console.WriteLine("   (first-show callback)"));
             Scene.Wait(2f);
             scene.Print("ShowAutoMoveAniWithFirstShowAni");
