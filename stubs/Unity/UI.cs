@@ -137,7 +137,6 @@ namespace UnityEngine.EventSystems
         public Vector2 pressPosition;
         public Vector2 delta;
         public bool dragging;
-        public GameObject pointerPress;
     }
 
     /// <summary>
@@ -161,16 +160,12 @@ namespace UnityEngine.EventSystems
             sPress = Send<IPointerDownHandler>(target, h => h.OnPointerDown(sData));
             sClick = Handler<IPointerClickHandler>(target);
             sDrag = Handler<IDragHandler>(target);
-            sData.pointerPress = sPress ?? sClick;
         }
 
         public static void Move(Vector2 position)
         {
-            if (sData == null)
+            if (!Point(position, true))
                 return;
-            sData.delta = position - sData.position;
-            sData.position = position;
-            Input.SetMouse(position, true);
             if (!sData.dragging && sDrag && (position - sData.pressPosition).magnitude >= dragThreshold)
             {
                 sData.dragging = true;
@@ -182,11 +177,8 @@ namespace UnityEngine.EventSystems
 
         public static void Up(Vector2 position)
         {
-            if (sData == null)
+            if (!Point(position, false))
                 return;
-            sData.delta = position - sData.position;
-            sData.position = position;
-            Input.SetMouse(position, false);
             if (sPress)
                 Send<IPointerUpHandler>(sPress, h => h.OnPointerUp(sData));
             if (sClick && (!sData.dragging || sClick == sDrag))
@@ -216,6 +208,17 @@ namespace UnityEngine.EventSystems
             Up(to);
         }
 
+        /// <summary>Moves the pointer of a press in progress; false when no press is in progress.</summary>
+        private static bool Point(Vector2 position, bool held)
+        {
+            if (sData == null)
+                return false;
+            sData.delta = position - sData.position;
+            sData.position = position;
+            Input.SetMouse(position, held);
+            return true;
+        }
+
         private static bool Hit(GameObject go, Vector2 position)
         {
             var graphic = go.GetComponent<UI.Graphic>();
@@ -224,10 +227,12 @@ namespace UnityEngine.EventSystems
             return go.GetComponents<ICanvasRaycastFilter>().All(f => f.IsRaycastLocationValid(position, Camera.main));
         }
 
+        private static bool Handles<T>(Component c) => c is T && (!(c is Behaviour b) || b.enabled);
+
         private static GameObject Handler<T>(GameObject target)
         {
             for (Transform t = target ? target.transform : null; t; t = t.parent)
-                if (t.gameObject.components.Any(c => c is T && (!(c is Behaviour b) || b.enabled)))
+                if (t.gameObject.components.Any(Handles<T>))
                     return t.gameObject;
             return null;
         }
@@ -236,7 +241,7 @@ namespace UnityEngine.EventSystems
         {
             GameObject handler = Handler<T>(target);
             if (handler)
-                foreach (T h in handler.components.Where(c => c is T && (!(c is Behaviour b) || b.enabled)).Cast<T>().ToList())
+                foreach (T h in handler.components.Where(Handles<T>).Cast<T>().ToList())
                     send(h);
             return handler;
         }
