@@ -12,7 +12,7 @@ namespace Example
             ["toolbar"] = ("[pullUpPixels=300] [sidewaysPixels=-150]  toolbar items tapped, pulled out or scrolled", ToolbarScene.Run),
             ["scrollhelper"] = ("[page=3]  ScrollRectHelper's ScrollToPage and ScrollToView on a horizontal and a vertical list", ScrollHelperScene.Run),
             ["kite"] = ("[ropeChainCount=5]  kite on a rope built from the link prefab", KiteScene.Run),
-            ["paint"] = ("[dragSteps=6]  tracing a line with the pen", PaintScene.Run),
+            ["paint"] = ("[dragSteps=6]  tracing a line with the pen: a drag halfway, one to the end, then autoMove with the button held", PaintScene.Run),
             ["splicing"] = ("[pieceName ...]  picture puzzle pieces (default: head body leftHand rightHand)", SplicingScene.Run),
             ["download"] = ("[file ...]  downloads from the resource server stand-in, then loads from the bundle", DownloadScene.Run),
             ["itemdownload"] = ("[key ...]  level cards that download their bundle (default: item02, which the server has, and item09)", ItemDownloadScene.Run),

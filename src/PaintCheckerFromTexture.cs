@@ -17,6 +17,7 @@ public class PaintCheckerFromTexture : MonoBehaviour
 
     List<Transform> drawedPoints = new List<Transform>();
     Vector2 prePenPos = Vector2.zero;
+    int preDrawPointCount = 0;
 
     private void Awake()
     {
@@ -70,7 +71,6 @@ public class PaintCheckerFromTexture : MonoBehaviour
     {
         var drawPoints = GetComponent<LineChecker>().drawPoints;
         bool endDraw = false;
-        bool wasPaintEnd = drawedPoints.Count >= drawPoints.Count * endProcess;
         // The last guide point is left out here; the pen's own position is painted after the loop
         // instead.
         for (int i = 0; i < drawPoints.Count - 1; i++)
@@ -88,11 +88,14 @@ public class PaintCheckerFromTexture : MonoBehaviour
         {
             painter.EndDraw();
         }
-        // onPaintEnd fires once, in the frame that paints the share endProcess of the guide points.
-        if (!wasPaintEnd && drawedPoints.Count >= drawPoints.Count * endProcess && onPaintEnd != null)
+        // onPaintEnd fires once, in the frame in which the guide points reached come to the share
+        // endProcess of all the guide points of the line.
+        float endCount = transform.GetChildCount() * endProcess;
+        if (preDrawPointCount < endCount && drawPoints.Count >= endCount && onPaintEnd != null)
         {
             onPaintEnd(this);
         }
+        preDrawPointCount = drawPoints.Count;
     }
     public void EndDraw()
     {

@@ -23,11 +23,15 @@ public class SpriteDragLine : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
         get { return mIsDragging; }
     }
 
+    void Start()
+    {
+        mStartLocalPos = transform.localPosition;
+    }
+
     public void OnBeginDrag(PointerEventData eventData)
     {
         mIsDragging = true;
         transform.DOKill();
-        mStartLocalPos = transform.localPosition;
         if (OnBeginDragAction != null)
         {
             OnBeginDragAction(this);
