@@ -69,11 +69,28 @@ namespace Example
             return entry == null ? "-" : entry.Animation.name;
         }
 
-        /// <summary>A drag across the row on the given card (or the scroll), then the release.</summary>
-        public void Drag(GameObject target, float dragPixels)
+        /// <summary>The names of the textures that a card's two changed attachments carry ("-": none).</summary>
+        public static string Textures(GameObject card)
         {
-            Vector2 from = new Vector2(512, 384);
-            PointerHost.Drag(target ?? scrollGo, from, from + new Vector2(dragPixels, 0), 10, Scene.Frame);
+            GameObject sk = WJUtils.FindGameObjectByNameInAllChildren(card, "itemSk");
+            if (!sk)
+                return "";
+            Skeleton skeleton = sk.GetComponent<SkeletonAnimation>().Skeleton;
+            return string.Join(" ", new[] { "xingzhuang", "lianrou" }.Select(name =>
+            {
+                var material = (skeleton.GetAttachment(skeleton.Data.FindSlotIndex(name), name) as IHasRendererObject)?.RendererObject as Material;
+                return material != null && material.mainTexture != null ? material.mainTexture.name : "-";
+            }));
+        }
+
+        /// <summary>A drag across the row on the given card, from where it is on the screen (or on the scroll), then the release.
+        /// The pointer stays on the screen; returns the pixels that it moved.</summary>
+        public float Drag(GameObject target, float dragPixels)
+        {
+            float fromX = Math.Clamp(target ? Scene.ScreenPos(target).x : Screen.width / 2 - dragPixels / 2, 0, Screen.width);
+            float toX = Math.Clamp(fromX + dragPixels, 0, Screen.width);
+            PointerHost.Drag(target ?? scrollGo, new Vector2(fromX, 384), new Vector2(toX, 384), 10, Scene.Frame);
+            return toX - fromX;
         }
 
         public void Print(string step)
@@ -83,7 +100,7 @@ namespace Example
             foreach (GameObject card in scroll.GetAllItemList().OrderBy(X))
             {
                 GameObject lockGo = WJUtils.FindGameObjectByNameInAllChildren(card, "lock");
-                Console.WriteLine($"   {card.name,-10} x {X(card),8:F1}  scale {card.transform.localScale.x:F2}{(lockGo && lockGo.activeSelf ? "  [locked]" : "")}");
+                Console.WriteLine($"   {card.name,-10} x {X(card),8:F1}  scale {card.transform.localScale.x:F2}  {Textures(card),-28}{(lockGo && lockGo.activeSelf ? "  [locked]" : "")}");
             }
         }
 
@@ -99,9 +116,9 @@ namespace Example
             scene.scroll.SetItemOnTouchEndCallback((go, data) => Console.WriteLine($"   (touch end on {go.name} after {moves} moves)"));
             Scene.Wait(0.5f);
             scene.Print("start");
-            scene.Drag(scene.scroll.GetAllItemList()[1], dragPixels);
+            float dragged = scene.Drag(scene.scroll.GetAllItemList()[1], dragPixels);
             Scene.Wait(0.1f);
-            scene.Print($"dragged {dragPixels} px, released");
+            scene.Print($"dragged {dragged:F0} px{(Math.Abs(dragged - dragPixels) > 0.5f ? $" (of {dragPixels}, kept on the screen)" : "")}, released");
             Scene.Wait(1.5f);
             scene.Print("settled");
             Scene.Wait(scene.scroll.NoTouchAniDelayTime + 0.5f);
@@ -124,6 +141,18 @@ namespace Example
             scene.scroll.StopAutoMoveAni();
             Scene.Wait(1f);
             scene.Print("ShowGameObjectToScreenCenterByName(item01) stopped after 0.3 s by StopAutoMoveAni");
+            scene.scroll.ShowAutoMoveAniStartItem();
+            EngineHost.RunFrame(Scene.Frame);
+            scene.Print($"ShowAutoMoveAniStartItem() at once: card {scene.scroll.AutoMoveAniStartNum}, the row rebuilt");
+            scene.scroll.ShowAutoMoveAniEndItem(0.5f, () => Console.WriteLine("   (end-item callback)"));
+            Scene.Wait(1f);
+            scene.Print($"ShowAutoMoveAniEndItem(0.5) animated: card {scene.scroll.AutoMoveAniEndNum}");
+            scene.scroll.ShowAutoMoveAniEndItem();
+            EngineHost.RunFrame(Scene.Frame);
+            scene.Print("ShowAutoMoveAniEndItem() at once");
+            scene.scroll.ShowAutoMoveAniStartItem(0.5f);
+            Scene.Wait(1f);
+            scene.Print("ShowAutoMoveAniStartItem(0.5) animated");
             scene.scroll.ShowAutoMoveAniWithFirstShowAni(() => Console.WriteLine("   (first-show callback)"));
             Scene.Wait(2f);
             scene.Print("ShowAutoMoveAniWithFirstShowAni");

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Example
 {
-    /// <summary>What every scene shares: a fresh engine, a 1024 x 768 screen and a camera over a 0.01-scaled canvas.</summary>
+    /// <summary>What every scene shares: a fresh engine and game folder, a 1024 x 768 screen and a camera over a 0.01-scaled canvas.</summary>
     public static class Scene
     {
         public const float Frame = 1f / 30;
@@ -10,6 +10,8 @@ namespace Example
         public static GameObject NewCanvas()
         {
             EngineHost.Reset();
+            // A fresh start of the game: no scene has chosen its game folder yet.
+            AssetBundleBrowser.AssetBundlePacker.ResourcesManager.SetGameFolderName(string.Empty);
             Screen.width = 1024;
             Screen.height = 768;
             new GameObject("Main Camera").AddComponent<Camera>().orthographicSize = 3.84f;

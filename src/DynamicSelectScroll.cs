@@ -314,7 +314,6 @@ public class DynamicSelectScroll : MonoBehaviour
             // 设置Item的事件
             DeerUIEventListener itemModeUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(itemGo);
             itemModeUIEvent.IsRaycastToParentEvent = true;
-            itemModeUIEvent.OnSingleClick += ItemOnSingleClick;
 
             GameObjectInfo itemInfo = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
             // Records the base position that UpdateItemSize and recycling later read back.
@@ -543,10 +542,10 @@ public class DynamicSelectScroll : MonoBehaviour
     private void CheckCirculateItemLeftMove()
     {
         // In bounded mode, once the last config is already shown nothing is recycled; the right
-        // limit is moved to the real position of the last card instead.
+        // limit is moved to the saved base position of the last card instead.
         if ( IsHaveEndType && mRightmostItemConfigNum == mItemConfingArray.array.Length - 1)
         {
-            mRightBorderX = -mAllItemList[mRightmostPointerNum].transform.localPosition.x - SpringbackWidth;
+            mRightBorderX = -mAllItemList[mRightmostPointerNum].GetComponent<GameObjectInfo>().GetSavedLocalPos().x - SpringbackWidth;
             return;
         }
         
@@ -577,7 +576,7 @@ public class DynamicSelectScroll : MonoBehaviour
         // first card rather than recycled further.
         if ( IsHaveEndType && mLeftmostItemConfigNum == 0 )
         {
-            mLeftBorderX = SpringbackWidth - mAllItemList[mLeftmostPointerNum].transform.localPosition.x;
+            mLeftBorderX = SpringbackWidth - mAllItemList[mLeftmostPointerNum].GetComponent<GameObjectInfo>().GetSavedLocalPos().x;
             return;
         }
         

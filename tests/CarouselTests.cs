@@ -1,6 +1,7 @@
 using System.Linq;
 using Example;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,6 +23,25 @@ public class CarouselTests
         Assert.Equal(scene.scroll.ItemMaxSize, scene.Centre.transform.localScale.x, 2);
         Assert.Equal("aniIdle", CarouselScene.Animation(scene.Centre));
     }
+
+    [Fact]
+    public void ATapOnACardGivesOneClickCallback()
+    {
+        CarouselScene scene = CarouselScene.Build();
+        Scene.Wait(0.5f);
+        int clicks = 0;
+        scene.scroll.SetItemOnSingleClickCallback((go, data) => clicks++);
+        PointerHost.Tap(scene.Centre, new Vector2(512, 384));
+        Assert.Equal(1, clicks);
+    }
+
+    [Fact]
+    public void EachCardCarriesItsOwnItemsTextures()
+    {
+        CarouselScene scene = CarouselScene.Build();
+        foreach (GameObject card in scene.scroll.GetAllItemList())
+            Assert.Equal($"{card.name}_shape {card.name}_lianrou", CarouselScene.Textures(card));
+    }
 }
 
 public class CarouselRuleTests
@@ -42,11 +62,34 @@ public class CarouselRuleTests
     }
 
     [Fact]
-    public void OnlyTheIapLockedCardShowsItsLockWhileUnpaid()
+    public void OnlyTheIapLockedCardShowsItsLockAndOnlyWhileUnpaid()
     {
         CarouselScene scene = CarouselScene.Build();
         var locked = scene.scroll.GetAllItemList().Where(c => WJUtils.FindGameObjectByNameInAllChildren(c, "lock").activeSelf).Select(c => c.name);
         Assert.Equal(new[] { "item05" }, locked);
+
+        Device.AppStore.MarkBoughtForTest("lb20200506ksgetall");
+        try
+        {
+            scene = CarouselScene.Build();
+            Assert.False(WJUtils.FindGameObjectByNameInAllChildren(scene.Card("item05"), "lock").activeSelf);
+        }
+        finally
+        {
+            Device.AppStore.ClearBoughtForTest();
+        }
+    }
+
+    [Fact]
+    public void ShowMapLeftPosCentresTheLeftmostCardBuilt()
+    {
+        CarouselScene scene = CarouselScene.Build();
+        scene.scroll.ShowGameObjectToScreenCenterByName("item07");
+        string leftmost = scene.scroll.GetAllItemList().OrderBy(CarouselScene.X).First().name;
+        scene.scroll.ShowMapLeftPos();
+        EngineHost.RunFrame(Scene.Frame);
+        Assert.Equal(leftmost, scene.Centre.name);
+        Assert.Equal(0, CarouselScene.X(scene.Centre), 1);
     }
 
     [Fact]
@@ -89,6 +132,7 @@ public class CarouselRuleTests
     public void FirstShowEndsOnTheEndCardAndThenCallsBack()
     {
         CarouselScene scene = CarouselScene.Build();
+        Scene.Wait(0.5f);
         int calls = 0;
         scene.scroll.ShowAutoMoveAniWithFirstShowAni(() => calls++);
         Scene.Wait(scene.scroll.ShowAutoMoveAniTime * 0.5f);
@@ -96,5 +140,6 @@ public class CarouselRuleTests
         Scene.Wait(scene.scroll.ShowAutoMoveAniTime);
         Assert.Equal(1, calls);
         Assert.Equal("item0" + scene.scroll.AutoMoveAniEndNum, scene.Centre.name);
+        Assert.Equal(0, CarouselScene.X(scene.Centre), 1);
     }
 }

@@ -18,5 +18,7 @@ namespace Device
 
         /// <summary>For a test's own call only: no start, setting or scene marks a product bought.</summary>
         public static void MarkBoughtForTest(string productId) => sBoughtInTest.Add(productId);
+
+        public static void ClearBoughtForTest() => sBoughtInTest.Clear();
     }
 }

@@ -25,6 +25,7 @@ namespace Spine
     {
         public string Name;
         public Attachment(string name) { Name = name; }
+        public Attachment Copy() => (Attachment)MemberwiseClone();
     }
 
     public interface IHasRendererObject
@@ -69,13 +70,14 @@ namespace Spine
     public class Skeleton
     {
         public SkeletonData data;
-        public Skin skin;
         /// <summary>The animation and time last posed onto the skeleton (null: setup pose).</summary>
         public string posedAnimation;
         public float posedTime;
         public Skeleton(SkeletonData data) { this.data = data; }
         public SkeletonData Data => data;
-        public Skin Skin => skin ?? data.defaultSkin;
+        /// <summary>The skeleton's own skin (null: none); attachments not in it come from the data's default skin.</summary>
+        public Skin Skin { get; set; }
+        public Attachment GetAttachment(int slotIndex, string attachmentName) => Skin?.GetAttachment(slotIndex, attachmentName) ?? data.defaultSkin.GetAttachment(slotIndex, attachmentName);
         public void SetBonesToSetupPose() => posedAnimation = null;
     }
 
