@@ -19,8 +19,8 @@ namespace Example
 
         public static string ServerUrl => IScriptableObjectReader<SettingReader, SettingAsset>.ScriptableObject.downloadServerUrl;
 
-        /// <summary>Starts the server once, lays out its files, and empties the download folder.</summary>
-        public static void StartServer()
+        /// <summary>Starts the server once, lays out its files, and empties the download folder (on a fresh device: removes it).</summary>
+        public static void StartServer(bool freshDevice = false)
         {
             Directory.CreateDirectory(ServedFolder);
             File.WriteAllText(Path.Combine(ServedFolder, "version.json"), "{\"code\":0,\"message\":\"ok\",\"data\":{\"appId\":\"kidsshape\",\"partCode\":\"main\",\"version\":\"1.0.2\",\"path\":\"item01\",\"modifyTime\":\"2026-12-01\"}}");
@@ -36,7 +36,8 @@ namespace Example
             }
             if (Directory.Exists(DownLoadResources.GetResourceRootPath()))
                 Directory.Delete(DownLoadResources.GetResourceRootPath(), true);
-            Directory.CreateDirectory(DownLoadResources.GetResourceRootPath());
+            if (!freshDevice)
+                Directory.CreateDirectory(DownLoadResources.GetResourceRootPath());
             if (sServer == null)
                 sServer = new Device.ResourceServer(ServedFolder, ServerUrl);
         }

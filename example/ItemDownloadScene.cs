@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using DownloadModule;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -38,7 +39,8 @@ namespace Example
 
         public static void Run(string[] args)
         {
-            DownloadScene.StartServer();
+            DownloadScene.StartServer(freshDevice: true);
+            Console.WriteLine($"-- a fresh device: the download folder {DownLoadResources.GetResourceRootPath()} exists: {Directory.Exists(DownLoadResources.GetResourceRootPath())}");
             foreach (string key in args.Length > 0 ? args : new[] { "item02", "item09" })
             {
                 ItemDownload item = Build(key);
@@ -49,6 +51,7 @@ namespace Example
                 item.StartDownload();
                 Application.logMessageReceived -= during;
                 Print(item, "after");
+                Console.WriteLine($"   the download folder exists: {Directory.Exists(DownLoadResources.GetResourceRootPath())}");
             }
         }
     }

@@ -4,9 +4,9 @@ using Xunit;
 public class ItemDownloadTests
 {
     [Fact]
-    public void DownloadingTheBundleLiftsTheBadgeAndShowsTheSkeleton()
+    public void DownloadingTheBundleOnAFreshDeviceLiftsTheBadgeAndShowsTheSkeleton()
     {
-        DownloadScene.StartServer();
+        DownloadScene.StartServer(freshDevice: true);
         ItemDownload item = ItemDownloadScene.Build("item02");
         Assert.True(ItemDownloadScene.Child(item, "downloadState").activeSelf);
         Assert.False(item.IsCanPlayThisItem());
