@@ -16,7 +16,7 @@ namespace Example
             ["splicing"] = ("[pieceName ...]  picture puzzle pieces (default: head body leftHand rightHand)", SplicingScene.Run),
             ["download"] = ("[file ...]  downloads from the resource server stand-in, then loads from the bundle", DownloadScene.Run),
             ["itemdownload"] = ("[key ...]  level cards that download their bundle (default: item02, which the server has, and item09)", ItemDownloadScene.Run),
-            ["lua"] = ("[script.lua]  a Lua script calling the registered extension methods (default: DOFade, BestFit, ToTextureArray)", LuaScene.Run),
+            ["lua"] = ("[script.lua]  a Lua script calling the registered extension methods (default: DOFade, BestFit, ToTextureArray, FindNamesForSlot, a rotation SetOptions, an array write)", LuaScene.Run),
             ["server"] = ("[folder]  runs the resource server stand-in alone on the settings' address", DownloadScene.Serve),
         };
 

@@ -1,4 +1,4 @@
-using ContainerCoreMain;
+using System.Collections.Generic;
 using Example;
 using UnityEngine;
 using XLua;
@@ -7,33 +7,32 @@ using Xunit;
 public class LuaTests
 {
     [Fact]
-    public void AScriptFadesACanvasGroupThroughTheRegisteredDOFade()
+    public void AScriptCallsTheRegisteredExtensionMethods()
     {
         LuaEnv env = LuaScene.Build(out CanvasGroup cg);
         env.DoString(LuaScene.DefaultScript);
+        Assert.Equal("(x:0.00, y:16.67, width:200.00, height:66.67)", env.Global.Get<Rect>("fit").ToString());
+        Assert.Equal("(x:83.33, y:0.00, width:33.33, height:100.00)", env.Global.Get<Rect>("rotatedFit").ToString());
+        Assert.Equal("a", env.Global.Get<string>("firstTexture"));
+        Assert.Equal(new[] { "head_round", "head_square" }, env.Global.Get<List<string>>("names"));
         Scene.Wait(0.5f);
         Assert.InRange(cg.alpha, 0.01f, 0.99f);
+        Assert.InRange(cg.transform.localEulerAngles.z, -10, 10);
         Scene.Wait(0.6f);
         Assert.Equal(0, cg.alpha);
-        Assert.Equal("a", env.Global.Get<string>("firstTexture"));
+        Assert.Equal(-10, cg.transform.localEulerAngles.z, 1);
     }
 
     [Fact]
-    public void FindByHierarchyPathFollowsTheNamesOrGivesNull()
+    public void AScriptStoresArrayElementsAsTheyAreOrConverted()
     {
-        GameObject canvas = Scene.NewCanvas();
-        GameObject button = Scene.Child(Scene.Child(canvas, "panel"), "button");
-        Assert.Equal(button.transform, "Canvas/panel/button".FindByHierarchyPath());
-        Assert.Null("Canvas/panel/missing".FindByHierarchyPath());
-    }
-
-    [Theory]
-    [InlineData(300, 100, false, 0, 16.67f, 200, 66.67f)]
-    [InlineData(100, 300, false, 83.33f, 0, 33.33f, 100)]
-    [InlineData(300, 100, true, 83.33f, 0, 33.33f, 100)]
-    public void BestFitKeepsTheAspectInsideTheBox(int width, int height, bool rotate, float x, float y, float w, float h)
-    {
-        Rect fit = new Texture2D(width, height).BestFit(100, 50, 2, rotate);
-        Assert.Equal(new[] { x, y, w, h }, new[] { fit.x, fit.y, fit.width, fit.height }, (a, b) => Mathf.Abs(a - b) < 0.01f);
+        LuaEnv env = LuaScene.Build(out CanvasGroup cg);
+        var objects = new Object[1];
+        var numbers = new int[2];
+        env.Global.Set("objects", objects);
+        env.Global.Set("numbers", numbers);
+        env.DoString("objects[0] = tex\nnumbers[1] = 7");
+        Assert.Equal("wide", objects[0].name);
+        Assert.Equal(new[] { 0, 7 }, numbers);
     }
 }

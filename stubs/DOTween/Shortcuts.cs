@@ -58,6 +58,15 @@ namespace DG.Tweening
             return Snap(a + (b - a) * t, o.snapping);
         }
 
+        /// <summary>The end angles moved by whole turns so that each axis turns at most 180 degrees from the start.</summary>
+        public static Vector3 Shortest(Vector3 a, Vector3 b) => a + new Vector3(Turn(b.x - a.x), Turn(b.y - a.y), Turn(b.z - a.z));
+
+        private static float Turn(float d)
+        {
+            d %= 360;
+            return d > 180 ? d - 360 : d < -180 ? d + 360 : d;
+        }
+
         private static float Snap(float v, bool snapping) => snapping ? (float)Math.Round(v) : v;
     }
 
@@ -85,7 +94,7 @@ namespace DG.Tweening
         public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             TweenerCore<Quaternion, Vector3, QuaternionOptions> t = Make.To<Quaternion, Vector3, QuaternionOptions>(() => Quaternion.Euler(target.localEulerAngles), q => target.localEulerAngles = q.eulerAngles,
-                q => q.eulerAngles, Quaternion.Euler, endValue, duration, (a, b, p, o) => UnityEngine.Vector3.Lerp(a, b, p), target);
+                q => q.eulerAngles, Quaternion.Euler, endValue, duration, (a, b, p, o) => UnityEngine.Vector3.Lerp(a, o.rotateMode == RotateMode.Fast ? Make.Shortest(a, b) : b, p), target);
             t.plugOptions.rotateMode = mode;
             return t;
         }

@@ -54,8 +54,8 @@ namespace Spine
         public Skin(string name) { Name = name; }
         public void SetAttachment(int slotIndex, string name, Attachment attachment) => mAttachments[(slotIndex, name)] = attachment;
         public Attachment GetAttachment(int slotIndex, string name) => mAttachments.TryGetValue((slotIndex, name), out Attachment a) ? a : null;
-        public void FindNamesForSlot(int slotIndex, List<string> names) => names.AddRange(mAttachments.Keys.Where(k => k.Item1 == slotIndex).Select(k => k.Item2));
-        public void FindAttachmentsForSlot(int slotIndex, List<Attachment> attachments) => attachments.AddRange(mAttachments.Where(p => p.Key.Item1 == slotIndex).Select(p => p.Value));
+        internal void FindNamesForSlot(int slotIndex, List<string> names) => names.AddRange(mAttachments.Keys.Where(k => k.Item1 == slotIndex).Select(k => k.Item2));
+        internal void FindAttachmentsForSlot(int slotIndex, List<Attachment> attachments) => attachments.AddRange(mAttachments.Where(p => p.Key.Item1 == slotIndex).Select(p => p.Value));
     }
 
     public class SkeletonData

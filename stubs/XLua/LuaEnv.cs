@@ -36,7 +36,8 @@ namespace XLua
         {
             if (!(obj is Array array) || index < 0 || index >= array.Length)
                 return false;
-            array.SetValue(Convert.ChangeType(value, type.GetElementType()), index);
+            Type elementType = type.GetElementType();
+            array.SetValue(elementType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, elementType), index);
             return true;
         }
     }
