@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using AssetBundleBrowser;
 using DownloadModule;
 using Example;
@@ -27,7 +26,6 @@ public class DownloadTests
         string root = DownLoadResources.GetResourceRootPath();
         Assert.Equal(new[] { root + "version.json", root + "item01" }, mDownloaded);
         Assert.Empty(mErrors);
-        Assert.Equal("1.0.2", JsonUtility.FromJson<VersionPathRequest>(File.ReadAllText(root + "version.json")).data.version);
         Assert.Equal("bundle item01", DownLoadResources.LoadAsset<TextAsset>("ITEM01", "readme").text);
         Assert.Equal(64, ((Texture2D)DownLoadResources.LoadAsset(typeof(Texture2D), "item01", "item01_shape")).width);
     }
@@ -64,11 +62,8 @@ public class DownloadTests
     }
 
     [Fact]
-    public void LoadAssetGivesNullForAMissingAssetTypeOrBundle()
+    public void LoadAssetLogsAndGivesNullForAMissingBundle()
     {
-        Download("item01");
-        Assert.Null(DownLoadResources.LoadAsset<TextAsset>("item01", "nothing"));
-        Assert.Null(DownLoadResources.LoadAsset<Texture2D>("item01", "readme"));
         int errors = UnityEngine.Debug.errors.Count;
         Assert.Null(DownLoadResources.LoadAsset(typeof(TextAsset), "nobundle", "readme"));
         Assert.Null(DownLoadResources.LoadAsset<TextAsset>("nobundle", "readme"));

@@ -14,8 +14,12 @@ public class KiteTests
         Assert.Equal(new[] { "rope001", "rope002", "rope003", "rope004" }, Links(scene).Select(l => l.name));
         Assert.Equal(-30, Links(scene)[3].transform.localPosition.y);
         Assert.All(Links(scene), l => Assert.Equal(RigidbodyType2D.Static, l.GetComponent<Rigidbody2D>().bodyType));
+        Assert.Equal(RigidbodyType2D.Static, scene.kite.GetComponent<Rigidbody2D>().bodyType);
+        Assert.Equal(RigidbodyType2D.Kinematic, scene.weight.GetComponent<Rigidbody2D>().bodyType);
 
         scene.kiteAndRope.SetEnabledWithAllRigidbody(true);
+        Assert.Equal(RigidbodyType2D.Dynamic, scene.kite.GetComponent<Rigidbody2D>().bodyType);
+        Assert.Equal(RigidbodyType2D.Kinematic, scene.weight.GetComponent<Rigidbody2D>().bodyType);
         scene.kiteAndRope.PlayAddForce(new Vector2(30, 120));
         Assert.Equal(new Vector2(30, 120), scene.kite.GetComponent<Rigidbody2D>().velocity);
     }
@@ -26,17 +30,6 @@ public class KiteTests
         KiteScene scene = KiteScene.Build(4);
         Assert.Equal(new[] { "ropeAll", "rope001", "rope002", "rope003" }, Links(scene).Select(KiteScene.Joint));
         Assert.Equal("rope004", KiteScene.Joint(scene.weight));
-    }
-
-    [Fact]
-    public void TheWeightKeepsItsBodyType()
-    {
-        KiteScene scene = KiteScene.Build(3);
-        Assert.Equal(RigidbodyType2D.Static, scene.kite.GetComponent<Rigidbody2D>().bodyType);
-        Assert.Equal(RigidbodyType2D.Kinematic, scene.weight.GetComponent<Rigidbody2D>().bodyType);
-        scene.kiteAndRope.SetEnabledWithAllRigidbody(true);
-        Assert.Equal(RigidbodyType2D.Dynamic, scene.kite.GetComponent<Rigidbody2D>().bodyType);
-        Assert.Equal(RigidbodyType2D.Kinematic, scene.weight.GetComponent<Rigidbody2D>().bodyType);
     }
 
     [Fact]

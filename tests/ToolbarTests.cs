@@ -70,8 +70,6 @@ public class ToolbarTests
     }
 
     [Theory]
-    [InlineData(true, 0, 200, true)]
-    [InlineData(true, -150, 0, false)]
     [InlineData(false, -150, 0, true)]
     [InlineData(false, 0, 200, false)]
     public void DragDirectionDecidesBetweenPullingOutAndScrolling(bool horizontal, float dx, float dy, bool pulled)

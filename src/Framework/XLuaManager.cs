@@ -5,18 +5,18 @@ using XLua;
 
 public class XLuaManager
 {
-    private static XLuaManager sInstance;
+    private static XLuaManager _instance;
     private LuaEnv mLuaEnv;
 
     public static XLuaManager Instance
     {
         get
         {
-            if (sInstance == null)
+            if (_instance == null)
             {
-                sInstance = new XLuaManager();
+                _instance = new XLuaManager();
             }
-            return sInstance;
+            return _instance;
         }
     }
 

@@ -205,7 +205,7 @@ namespace DG.Tweening
     {
         public static TweenerCore<float, float, FloatOptions> DOFade(this AudioSource target, float endValue, float duration)
         {
-            return Make.Float(() => target.volume, v => target.volume = v, Math.Clamp(endValue, 0, 1), duration, target);
+            return Make.Float(() => target.volume, v => target.volume = v, endValue, duration, target);
         }
 
         public static TweenerCore<float, float, FloatOptions> DOPitch(this AudioSource target, float endValue, float duration)

@@ -8,11 +8,11 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, OutQuad, InOutQuad, OutQuint }
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-    [Flags] public enum AxisConstraint { None = 0, X = 2, Y = 4, Z = 8, W = 16 }
-    public enum ScrambleMode { None, All, Uppercase, Lowercase, Numerals, Custom }
+    public enum Ease { Linear, OutQuad, OutQuint }
+    public enum LoopType { Restart, Yoyo }
+    public enum RotateMode { Fast, FastBeyond360 }
+    [Flags] public enum AxisConstraint { None = 0, X = 1, Y = 2, Z = 4 }
+    public enum ScrambleMode { None }
     public delegate void TweenCallback();
 
     public struct Color2
@@ -155,7 +155,6 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - (float)Math.Pow(-2 * t + 2, 2) / 2;
                 case Ease.OutQuint: return 1 - (float)Math.Pow(1 - t, 5);
                 default: return 1 - (1 - t) * (1 - t);
             }

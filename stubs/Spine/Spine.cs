@@ -45,7 +45,7 @@ namespace Spine
         public VertexAttachment(string name) : base(name) { }
     }
 
-    public enum TransformMode { Normal = 0, NoRotationOrReflection = 1, NoScale = 2, NoScaleOrReflection = 6, OnlyTranslation = 7 }
+    public enum TransformMode { Normal, NoRotationOrReflection, NoScale, NoScaleOrReflection, OnlyTranslation }
 
     public class Skin
     {
@@ -167,8 +167,8 @@ namespace Spine
     {
         public static bool IsWeighted(this VertexAttachment va) => va.bones != null && va.bones.Length > 0;
         public static bool IsRenderable(this Attachment a) => a is IHasRendererObject;
-        public static bool InheritsRotation(this TransformMode mode) => ((int)mode & (int)TransformMode.NoRotationOrReflection) == 0;
-        public static bool InheritsScale(this TransformMode mode) => ((int)mode & (int)TransformMode.NoScale) == 0;
+        public static bool InheritsRotation(this TransformMode mode) => mode != TransformMode.NoRotationOrReflection && mode != TransformMode.OnlyTranslation;
+        public static bool InheritsScale(this TransformMode mode) => mode == TransformMode.Normal || mode == TransformMode.NoRotationOrReflection;
 
         public static void PoseSkeleton(this Animation animation, Skeleton skeleton, float time, bool loop = false)
         {

@@ -28,8 +28,6 @@ namespace UnityEngine
         public override string ToString() => name;
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)EngineHost.Clone(original, parent);
-        public static T Instantiate<T>(T original) where T : Object => (T)EngineHost.Clone(original, null);
-        public static void Destroy(Object obj) => EngineHost.DestroyObject(obj);
         public static void DestroyImmediate(Object obj) => EngineHost.DestroyObject(obj);
     }
 
@@ -40,7 +38,6 @@ namespace UnityEngine
         private bool mActive = true;
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool isRoot)
         {
@@ -132,7 +129,6 @@ namespace UnityEngine
         public Transform transform => mGameObject.transform;
         public override string name { get { return mGameObject.name; } set { mGameObject.name = value; } }
         public T GetComponent<T>() => mGameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => mGameObject.GetComponent(type);
         public T GetComponentInParent<T>() => mGameObject.GetComponentInParent<T>();
         public T[] GetComponentsInChildren<T>() => mGameObject.GetComponentsInChildren<T>();
     }
@@ -177,7 +173,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Vector3 localEulerAngles;
 
-        public Transform parent { get { return mParent; } set { SetParent(value); } }
+        public Transform parent => mParent;
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
         {
@@ -220,8 +216,6 @@ namespace UnityEngine
             }
         }
 
-        public Quaternion rotation { get { return Quaternion.Euler(localEulerAngles); } set { localEulerAngles = value.eulerAngles; } }
-        public int childCount => children.Count;
         public int GetChildCount() => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
@@ -256,7 +250,6 @@ namespace UnityEngine
         public static void RunFrame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
             Time.frameCount++;
             List<MonoBehaviour> live = LiveBehaviours();
             foreach (MonoBehaviour mb in live)
@@ -284,7 +277,6 @@ namespace UnityEngine
             foreach (GameObject go in roots.ToList())
                 DestroyObject(go);
             roots.Clear();
-            Time.time = 0;
             Time.frameCount = 0;
             Input.Reset();
         }

@@ -13,7 +13,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float time;
         public static int frameCount;
     }
 
@@ -27,24 +26,22 @@ namespace UnityEngine
     /// <summary>Mouse and touch state, set by the host (or by the pointer stand-in in EventSystems).</summary>
     public static class Input
     {
-        private static bool sHeld, sDown, sUp;
+        private static bool sHeld, sUp;
         public static Vector3 mousePosition;
         public static int touchCount;
 
         public static bool GetMouseButton(int button) => button == 0 && sHeld;
-        public static bool GetMouseButtonDown(int button) => button == 0 && sDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && sUp;
 
         public static void SetMouse(Vector2 position, bool held)
         {
             mousePosition = position;
-            sDown |= held && !sHeld;
             sUp |= !held && sHeld;
             sHeld = held;
         }
 
-        internal static void EndFrame() { sDown = false; sUp = false; }
-        internal static void Reset() { sHeld = sDown = sUp = false; mousePosition = Vector3.zero; touchCount = 0; }
+        internal static void EndFrame() { sUp = false; }
+        internal static void Reset() { sHeld = sUp = false; mousePosition = Vector3.zero; touchCount = 0; }
     }
 
     /// <summary>An orthographic camera: world units map to pixels by orthographicSize and Screen.height.</summary>
@@ -78,7 +75,6 @@ namespace UnityEngine
             Application.logMessageReceived?.Invoke(message?.ToString(), "", LogType.Log);
             if (!quiet) Console.WriteLine("[log] " + message);
         }
-        public static void LogWarning(object message) { if (!quiet) Console.WriteLine("[warning] " + message); }
         public static void LogError(object message)
         {
             errors.Add(message?.ToString());
@@ -88,10 +84,8 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        private static readonly Dictionary<string, int> sInts = new Dictionary<string, int>();
-        public static int GetInt(string key, int defaultValue = 0) => sInts.TryGetValue(key, out int v) ? v : defaultValue;
-        public static void SetInt(string key, int value) => sInts[key] = value;
-        public static void DeleteAll() => sInts.Clear();
+        /// <summary>An empty store: nothing here sets a value.</summary>
+        public static int GetInt(string key, int defaultValue = 0) => defaultValue;
     }
 
     public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English }
@@ -118,7 +112,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text;
-        public byte[] bytes;
     }
 
     public class Texture : Object
@@ -151,7 +144,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
     }
 
     public static class JsonUtility
@@ -220,7 +212,7 @@ namespace UnityEngine
             }
             else
             {
-                result = new TextAsset { text = Encoding.UTF8.GetString(data), bytes = data };
+                result = new TextAsset { text = Encoding.UTF8.GetString(data) };
             }
             result.name = name;
             return type.IsInstanceOfType(result) ? result : null;

@@ -45,7 +45,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> mListeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => mListeners.Add(call);
-        public void RemoveListener(UnityAction call) => mListeners.Remove(call);
         public void Invoke() { foreach (UnityAction call in mListeners.ToList()) call(); }
     }
 }

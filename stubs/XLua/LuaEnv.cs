@@ -50,7 +50,7 @@ namespace XLua
         public void Set<TKey, TValue>(TKey key, TValue value) => mTable.Set(DynValue.FromObject(mTable.OwnerScript, key), DynValue.FromObject(mTable.OwnerScript, value));
     }
 
-    public class LuaEnv : IDisposable
+    public class LuaEnv
     {
         private readonly Script mScript;
         public LuaTable Global { get; }
@@ -75,8 +75,6 @@ namespace XLua
             DynValue result = mScript.DoString(chunk, null, chunkName);
             return result.Type == DataType.Tuple ? result.Tuple.Select(v => v.ToObject()).ToArray() : new[] { result.ToObject() };
         }
-
-        public void Dispose() { }
     }
 
     internal class ExtensionPolicy : IRegistrationPolicy
