@@ -30,8 +30,9 @@ public class ItemDownload : MonoBehaviour
         StartDownloadUpdateCallback(0);
         string bundleName = itemConfig.key.ToLower();
         Queue<PathPair> paths = new Queue<PathPair>();
-        Directory.CreateDirectory(Path.GetDirectoryName(GetBundlePath(itemConfig)));
-        paths.Enqueue(new PathPair(IScriptableObjectReader<SettingReader, SettingAsset>.ScriptableObject.downloadServerUrl + bundleName, GetBundlePath(itemConfig)));
+        string bundlePath = GetBundlePath(itemConfig);
+        Directory.CreateDirectory(Path.GetDirectoryName(bundlePath));
+        paths.Enqueue(new PathPair(IScriptableObjectReader<SettingReader, SettingAsset>.ScriptableObject.downloadServerUrl + bundleName, bundlePath));
         bool isComplete = false;
         new DownLoadQueue(paths, path => { isComplete = true; StartDownloadUpdateCallback(1); }, error => Debug.LogError(error.Message)).StartDownLoad();
         StartDownloadEndCallback(isComplete);
