@@ -34,6 +34,7 @@ namespace Example
         {
             GameObject go = Scene.Child(scene.list.content.gameObject, name);
             go.transform.localPosition = at;
+            ((RectTransform)go.transform).sizeDelta = new Vector2(120, 160);
             go.AddComponent<Image>();
             go.AddComponent<UGUIDrag>();
             var tool = go.AddComponent<ScrollRectDragItem>();
@@ -44,7 +45,12 @@ namespace Example
             tool.canEdgeFlip = true;
             tool.restrict = true;
             if (withBottom)
+            {
+                // The base sits on the tool's bottom edge.
                 tool.tool_bottom_img = Scene.Child(go, "bottom").AddComponent<Image>();
+                tool.tool_bottom_img.rectTransform.anchorMin = tool.tool_bottom_img.rectTransform.anchorMax = new Vector2(0.5f, 0);
+                tool.tool_bottom_img.rectTransform.anchoredPosition = Vector2.zero;
+            }
             tool.onToolClick.AddListener(() => scene.events.Add("onToolClick " + name));
             tool.OnClickDragItemAction += item => scene.events.Add("OnClickDragItemAction " + item.name);
             return tool;
@@ -63,7 +69,7 @@ namespace Example
             foreach (ScrollRectDragItem tool in tools)
             {
                 Image image = tool.tool_default_Image;
-                string bottom = tool.tool_bottom_img ? $", bottom alpha {tool.tool_bottom_img.color.a:F2}" : "";
+                string bottom = tool.tool_bottom_img ? $", bottom alpha {tool.tool_bottom_img.color.a:F2}, bottom y {tool.tool_bottom_img.transform.localPosition.y:F1}" : "";
                 Console.WriteLine($"   {tool.name,-7} at {Scene.ScreenPos(tool.gameObject)} px, image y {image.rectTransform.anchoredPosition.y:F1}, sprite {image.sprite.name}, " +
                     $"scale x {image.transform.localScale.x:F0}, rotation {image.transform.localEulerAngles.z:F1}{bottom}");
             }

@@ -808,10 +808,11 @@ public class DynamicSelectScroll : MonoBehaviour
         // 初始化当前屏幕中间的Item为null
         mScreenMidItemGo = null;
         
-        // A new touch stops any coasting or springback tween so the drag moves from where the
-        // layer is now.
+        // A new touch stops any coasting or springback tween, and the callback of a glide still on
+        // its way, so the drag moves from where the layer is now.
         StopMomentumAni();
         StopSpringbackAni();
+        DG.Tweening.DOTween.Kill(mDoTweenAniTargetString, false);
     }
 
     // 滚动栏在Touch过程中执行的操作
@@ -1240,6 +1241,7 @@ public class DynamicSelectScroll : MonoBehaviour
         seq.AppendCallback(() => {
             ShowGameObjectToScreenCenterByNum(AutoMoveAniEndNum, everyAniTime, 0, false, callback);
         });
+        seq.SetTarget(mDoTweenAniTargetString);
     }
 
     // 滚动到地图最左边的位置

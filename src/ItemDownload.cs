@@ -94,6 +94,9 @@ public class ItemDownload : MonoBehaviour
         mDownloadingTextGo.SetActive(false);
         mWaveProgressGo = WJUtils.FindGameObjectByNameInAllChildren(this.gameObject, "waveProgress");
         mWaveProgressGo.SetActive(false);
+        // Each card's wave gets its own copy of the shared material, so its progress is its own.
+        Image waveImage = mWaveProgressGo.GetComponent<Image>();
+        waveImage.material = new Material(waveImage.material);
     }
 
     void InitItem(GameObject itemGo, DynamicSelectScroll.ItemConfig config)

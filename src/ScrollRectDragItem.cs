@@ -400,7 +400,7 @@ public class ScrollRectDragItem : MonoBehaviour, IPointerClickHandler,IDragHandl
         {
             Sequence m_bottomSeq = DOTween.Sequence();
 
-            posY = tool_bottom_img.rectTransform.anchoredPosition.y;
+            posY = tool_bottom_img.rectTransform.localPosition.y;
 
             // The base moves down while the image moves up.
             m_bottomSeq.Append(tool_bottom_img.rectTransform.DOLocalMoveY(posY - jumpHeight, 0.1f));

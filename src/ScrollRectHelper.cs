@@ -106,20 +106,20 @@ public class ScrollRectHelper : MonoBehaviour
             {
                 if (scrollRect.GetComponent<ScrollRect>().horizontal)
                 {
-                    // Each frame scales the current offset by the remaining time fraction,
-                    // starting from its previous value. When time runs out, no final position is
-                    // written.
-                    tempPos.x = tempPos.x * countTime / totalScrollTime;
+                    // Each frame scales the far-end offset by the remaining time fraction.
+                    tempPos.x = (scrollRect.rect.width - content.rect.width) * countTime / totalScrollTime;
                 }
                 else if (scrollRect.GetComponent<ScrollRect>().vertical)
                 {
-                    tempPos.y = tempPos.y * countTime / totalScrollTime;
+                    tempPos.y = (content.rect.height - scrollRect.rect.height) * countTime / totalScrollTime;
                 }
 
                 content.anchoredPosition = tempPos;
             }
             else
             {
+                // When time runs out, the content rests at its start edge.
+                content.anchoredPosition = Vector3.Scale(tempPos, scrollRect.GetComponent<ScrollRect>().horizontal ? Vector3.up : Vector3.right);
                 this.beginScroll = false;
             }
         }

@@ -122,6 +122,7 @@ public class CarouselRuleTests
         float[] before = scene.scroll.GetAllItemList().Select(CarouselScene.X).ToArray();
 
         scene.scroll.ShowGameObjectToScreenCenterByName("unknown", 0.5f);
+        scene.scroll.ShowGameObjectToScreenCenterByName("unknown");
         Scene.Wait(1);
 
         Assert.Equal("item07", scene.Centre.name);

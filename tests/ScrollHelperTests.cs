@@ -27,10 +27,10 @@ public class ScrollHelperTests
         Assert.Equal(horizontal ? new Vector2(-1200, 0) : new Vector2(0, 1200), list.content.anchoredPosition);
         Assert.Equal(horizontal ? new Vector2(0, 0.5f) : new Vector2(0.5f, 1), list.content.pivot);
 
-        Scene.Wait(0.25f);
+        Scene.Wait(0.75f);
         float offset = Mathf.Abs(horizontal ? list.content.anchoredPosition.x : list.content.anchoredPosition.y);
-        Assert.InRange(offset, 1, 1199);
-        Scene.Wait(1.5f);
+        Assert.InRange(offset, 570, 630);
+        Scene.Wait(1f);
         Assert.InRange(list.content.anchoredPosition.magnitude, 0, 0.5f);
     }
 }

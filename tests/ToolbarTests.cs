@@ -38,11 +38,13 @@ public class ToolbarTests
     {
         ToolbarScene scene = ToolbarScene.Build();
         ScrollRectDragItem pencil = scene.tools[0];
+        float baseRestY = pencil.tool_bottom_img.transform.localPosition.y;
         PointerHost.Tap(pencil.gameObject, Scene.ScreenPos(pencil.gameObject));
         Scene.Wait(0.1f);
         Assert.True(pencil.tool_default_Image.rectTransform.anchoredPosition.y > 10);
         Scene.Wait(0.4f);
         Assert.Equal(0, pencil.tool_default_Image.rectTransform.anchoredPosition.y, 2);
+        Assert.Equal(baseRestY, pencil.tool_bottom_img.transform.localPosition.y, 2);
         Assert.Equal(new[] { "onToolClick pencil", "OnClickDragItemAction pencil" }, scene.events);
 
         scene.events.Clear();

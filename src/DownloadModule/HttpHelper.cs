@@ -53,10 +53,11 @@ namespace DownloadModule
         private void StreamToFile(Stream stream, string fileName)
         {
                 // FileMode.Create replaces any file already at the target path.
-                FileStream fs = new FileStream(fileName, FileMode.Create);
-                //把流写入文件
-                stream.CopyTo(fs);
-                fs.Close();
+                using (FileStream fs = new FileStream(fileName, FileMode.Create))
+                {
+                    //把流写入文件
+                    stream.CopyTo(fs);
+                }
         }
 
 

@@ -229,10 +229,20 @@ namespace UnityEngine
         public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 
+        /// <summary>The pivot's place measured from the anchors' reference point in the parent's rect.</summary>
         public Vector2 anchoredPosition
         {
-            get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+            get { return new Vector2(localPosition.x, localPosition.y) - AnchorReference(); }
+            set { Vector2 at = value + AnchorReference(); localPosition = new Vector3(at.x, at.y, localPosition.z); }
+        }
+
+        private Vector2 AnchorReference()
+        {
+            if (!(parent is RectTransform p))
+                return Vector2.zero;
+            Rect r = p.rect;
+            float ax = anchorMin.x + (anchorMax.x - anchorMin.x) * pivot.x, ay = anchorMin.y + (anchorMax.y - anchorMin.y) * pivot.y;
+            return new Vector2(r.x + r.width * ax, r.y + r.height * ay);
         }
 
         public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
