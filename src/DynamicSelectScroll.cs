@@ -812,7 +812,7 @@ public class DynamicSelectScroll : MonoBehaviour
         // its way, so the drag moves from where the layer is now.
         StopMomentumAni();
         StopSpringbackAni();
-        DG.Tweening.DOTween.Kill(mDoTweenAniTargetString, false);
+        StopAutoMoveAni();
     }
 
     // 滚动栏在Touch过程中执行的操作
