@@ -125,12 +125,9 @@ namespace XLua
 		/// </summary>
 		static InternalGlobalsExtensions()
 		{
-			// One dictionary shared by every section below. The per-type local variables are
-			// aliases of this same instance, not separate maps.
+			// One dictionary filled by every section below.
 			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> extensionMap = new System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>>();
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> objectListMap = extensionMap;
-			System.Type objectListType = typeof(System.Collections.Generic.List<UnityEngine.Object>);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> objectListMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 
 			// Each method is selected by building a delegate of an exact signature and reading its
@@ -147,36 +144,26 @@ namespace XLua
 
 			// Keyed on the closed generic type List<UnityEngine.Object>. A list with any other
 			// element type is a different Type and is not matched by this entry.
-			objectListMap.Add(objectListType, objectListMethods);
+			extensionMap.Add(typeof(System.Collections.Generic.List<UnityEngine.Object>), objectListMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> stringMap = extensionMap;
-			System.Type stringType = typeof(string);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> stringMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			// Keyed on string, so any string value in a script can call FindByHierarchyPath as a
 			// method, with the string itself passed as the path argument.
 			stringMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE1(ContainerCoreMain.Extensions.FindByHierarchyPath).Method);
-			stringMap.Add(stringType, stringMethods);
+			extensionMap.Add(typeof(string), stringMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> textureMap = extensionMap;
-
-			System.Type textureType = typeof(UnityEngine.Texture);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> textureMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			// The delegate fixes the BestFit overload whose parameters are (Texture, float width,
 			// float height, float scale, bool isRotate), in that order.
 			textureMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE2(ContainerCoreMain.Extensions.BestFit).Method);
-			textureMap.Add(textureType, textureMethods);
+			extensionMap.Add(typeof(UnityEngine.Texture), textureMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> canvasGroupMap = extensionMap;
-			System.Type canvasGroupType = typeof(UnityEngine.CanvasGroup);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> canvasGroupMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			// DOFade has overloads for several target types in the DOTween UI module. The
 			// delegate's first parameter, CanvasGroup, chooses the one registered under this key.
 			canvasGroupMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE4(DG.Tweening.DOTweenModuleUI.DOFade).Method);
-			canvasGroupMap.Add(canvasGroupType, canvasGroupMethods);
+			extensionMap.Add(typeof(UnityEngine.CanvasGroup), canvasGroupMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> layoutElementMap = extensionMap;
-
-			System.Type layoutElementType = typeof(UnityEngine.UI.LayoutElement);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> layoutElementMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 
 			// The three LayoutElement tweens share one parameter list, (target, Vector2 endValue,
@@ -187,11 +174,8 @@ namespace XLua
 			layoutElementMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE6(DG.Tweening.DOTweenModuleUI.DOMinSize).Method);
 
 			layoutElementMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE7(DG.Tweening.DOTweenModuleUI.DOPreferredSize).Method);
-			layoutElementMap.Add(layoutElementType, layoutElementMethods);
+			extensionMap.Add(typeof(UnityEngine.UI.LayoutElement), layoutElementMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> outlineMap = extensionMap;
-
-			System.Type outlineType = typeof(UnityEngine.UI.Outline);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> outlineMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			// The two Outline methods DOColor and DOFade differ in their endValue type, Color for
 			// DOColor and float for DOFade, matching the parameter types of their delegates.
@@ -200,22 +184,16 @@ namespace XLua
 			outlineMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE9(DG.Tweening.DOTweenModuleUI.DOFade).Method);
 
 			outlineMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE10(DG.Tweening.DOTweenModuleUI.DOScale).Method);
-			outlineMap.Add(outlineType, outlineMethods);
+			extensionMap.Add(typeof(UnityEngine.UI.Outline), outlineMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> audioSourceMap = extensionMap;
-
-			System.Type audioSourceType = typeof(UnityEngine.AudioSource);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> audioSourceMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			// DOFade and DOPitch have identical signatures here. Because each delegate names its
 			// target method explicitly, swapping the names would register the wrong tween without
 			// any compile error.
 			audioSourceMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE11(DG.Tweening.DOTweenModuleAudio.DOFade).Method);
 			audioSourceMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE12(DG.Tweening.DOTweenModuleAudio.DOPitch).Method);
-			audioSourceMap.Add(audioSourceType, audioSourceMethods);
+			extensionMap.Add(typeof(UnityEngine.AudioSource), audioSourceMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> audioMixerMap = extensionMap;
-
-			System.Type audioMixerType = typeof(UnityEngine.Audio.AudioMixer);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> audioMixerMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 
 			// Registered under AudioMixer: DOSetFloat tweens a named float parameter on the mixer.
@@ -250,11 +228,8 @@ namespace XLua
 			audioMixerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE24(DG.Tweening.DOTweenModuleAudio.DOSmoothRewind).Method);
 
 			audioMixerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE25(DG.Tweening.DOTweenModuleAudio.DOTogglePause).Method);
-			audioMixerMap.Add(audioMixerType, audioMixerMethods);
+			extensionMap.Add(typeof(UnityEngine.Audio.AudioMixer), audioMixerMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> lightMap = extensionMap;
-
-			System.Type lightType = typeof(UnityEngine.Light);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> lightMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			// DOColor is also registered under LineRenderer, but that overload takes a start and
 			// an end Color2 instead of a single Color. Each key therefore receives only the
@@ -266,32 +241,23 @@ namespace XLua
 			// DOBlendableColor returns Tweener, whereas the other Light shortcuts return
 			// TweenerCore<...>, so it needs its own delegate shape.
 			lightMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE30(DG.Tweening.ShortcutExtensions.DOBlendableColor).Method);
-			lightMap.Add(lightType, lightMethods);
+			extensionMap.Add(typeof(UnityEngine.Light), lightMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> lineRendererMap = extensionMap;
-
-			System.Type lineRendererType = typeof(UnityEngine.LineRenderer);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> lineRendererMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			lineRendererMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE29(DG.Tweening.ShortcutExtensions.DOColor).Method);
-			lineRendererMap.Add(lineRendererType, lineRendererMethods);
-
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> colorTweenerMap = extensionMap;
+			extensionMap.Add(typeof(UnityEngine.LineRenderer), lineRendererMethods);
 
 			// The tween-option entries are keyed on exact closed TweenerCore types. A script
 			// object must have exactly this runtime generic type for these methods to appear on
 			// it.
-			System.Type colorTweenerType = typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> colorTweenerMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			// From and SetOptions are both registered under the color tweener key. From takes
 			// (fromAlphaValue, setImmediately, isRelative); SetOptions takes only alphaOnly.
 			colorTweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE31(DG.Tweening.TweenSettingsExtensions.From).Method);
 
 			colorTweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE37(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
-			colorTweenerMap.Add(colorTweenerType, colorTweenerMethods);
+			extensionMap.Add(typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>), colorTweenerMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> vector2TweenerMap = extensionMap;
-
-			System.Type vector2TweenerType = typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Vector2, UnityEngine.Vector2, DG.Tweening.Plugins.Options.VectorOptions>);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> vector2TweenerMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			// Two SetOptions overloads are registered for Vector2 tweeners: one takes only
 			// snapping, the other takes an AxisConstraint before snapping. The Vector4 and
@@ -299,100 +265,68 @@ namespace XLua
 			vector2TweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE32(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
 
 			vector2TweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE33(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
-			vector2TweenerMap.Add(vector2TweenerType, vector2TweenerMethods);
+			extensionMap.Add(typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Vector2, UnityEngine.Vector2, DG.Tweening.Plugins.Options.VectorOptions>), vector2TweenerMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> vector4TweenerMap = extensionMap;
-
-			System.Type vector4TweenerType = typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Vector4, UnityEngine.Vector4, DG.Tweening.Plugins.Options.VectorOptions>);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> vector4TweenerMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			vector4TweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE34(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
 
 			vector4TweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE35(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
-			vector4TweenerMap.Add(vector4TweenerType, vector4TweenerMethods);
-
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> quaternionTweenerMap = extensionMap;
+			extensionMap.Add(typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Vector4, UnityEngine.Vector4, DG.Tweening.Plugins.Options.VectorOptions>), vector4TweenerMethods);
 
 			// The quaternion tweener type pairs Quaternion with Vector3 as its two generic
 			// arguments. That pairing is part of the key, so a TweenerCore<Quaternion, Quaternion,
 			// ...> would not match it.
-			System.Type quaternionTweenerType = typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Quaternion, UnityEngine.Vector3, DG.Tweening.Plugins.Options.QuaternionOptions>);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> quaternionTweenerMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			quaternionTweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE36(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
-			quaternionTweenerMap.Add(quaternionTweenerType, quaternionTweenerMethods);
+			extensionMap.Add(typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Quaternion, UnityEngine.Vector3, DG.Tweening.Plugins.Options.QuaternionOptions>), quaternionTweenerMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> rectTweenerMap = extensionMap;
-
-			System.Type rectTweenerType = typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Rect, UnityEngine.Rect, DG.Tweening.Plugins.Options.RectOptions>);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> rectTweenerMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			rectTweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE38(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
-			rectTweenerMap.Add(rectTweenerType, rectTweenerMethods);
+			extensionMap.Add(typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Rect, UnityEngine.Rect, DG.Tweening.Plugins.Options.RectOptions>), rectTweenerMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> stringTweenerMap = extensionMap;
-
-			System.Type stringTweenerType = typeof(DG.Tweening.Core.TweenerCore<string, string, DG.Tweening.Plugins.Options.StringOptions>);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> stringTweenerMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			stringTweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE39(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
-			stringTweenerMap.Add(stringTweenerType, stringTweenerMethods);
-
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> vector3ArrayTweenerMap = extensionMap;
+			extensionMap.Add(typeof(DG.Tweening.Core.TweenerCore<string, string, DG.Tweening.Plugins.Options.StringOptions>), stringTweenerMethods);
 
 			// The second generic argument here is Vector3[], an array of Vector3, while the first
 			// is a single Vector3.
-			System.Type vector3ArrayTweenerType = typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3[], DG.Tweening.Plugins.Options.Vector3ArrayOptions>);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> vector3ArrayTweenerMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 
 			vector3ArrayTweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE40(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
 
 			vector3ArrayTweenerMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE41(DG.Tweening.TweenSettingsExtensions.SetOptions).Method);
-			vector3ArrayTweenerMap.Add(vector3ArrayTweenerType, vector3ArrayTweenerMethods);
-
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> vertexAttachmentMap = extensionMap;
+			extensionMap.Add(typeof(DG.Tweening.Core.TweenerCore<UnityEngine.Vector3, UnityEngine.Vector3[], DG.Tweening.Plugins.Options.Vector3ArrayOptions>), vector3ArrayTweenerMethods);
 
 			// VertexAttachment and Attachment are registered as separate keys. This map alone does
 			// not say whether a method listed under Attachment is reachable from a
 			// VertexAttachment object.
-			System.Type vertexAttachmentType = typeof(Spine.VertexAttachment);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> vertexAttachmentMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			vertexAttachmentMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE42(Spine.SkeletonExtensions.IsWeighted).Method);
-			vertexAttachmentMap.Add(vertexAttachmentType, vertexAttachmentMethods);
+			extensionMap.Add(typeof(Spine.VertexAttachment), vertexAttachmentMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> attachmentMap = extensionMap;
-			System.Type attachmentType = typeof(Spine.Attachment);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> attachmentMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			attachmentMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE43(Spine.SkeletonExtensions.IsRenderable).Method);
-			attachmentMap.Add(attachmentType, attachmentMethods);
-
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> transformModeMap = extensionMap;
+			extensionMap.Add(typeof(Spine.Attachment), attachmentMethods);
 
 			// Keyed on the Spine.TransformMode enum type, so a script calls InheritsRotation and
 			// InheritsScale on enum values.
-			System.Type transformModeType = typeof(Spine.TransformMode);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> transformModeMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			transformModeMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE44(Spine.SkeletonExtensions.InheritsRotation).Method);
 
 			transformModeMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE45(Spine.SkeletonExtensions.InheritsScale).Method);
-			transformModeMap.Add(transformModeType, transformModeMethods);
+			extensionMap.Add(typeof(Spine.TransformMode), transformModeMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> animationMap = extensionMap;
-
-			System.Type animationType = typeof(Spine.Animation);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> animationMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 
 			animationMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE46(Spine.SkeletonExtensions.PoseSkeleton).Method);
 
 			animationMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE47(Spine.SkeletonExtensions.SetKeyedItemsToSetupPose).Method);
-			animationMap.Add(animationType, animationMethods);
+			extensionMap.Add(typeof(Spine.Animation), animationMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> trackEntryMap = extensionMap;
-
-			System.Type trackEntryType = typeof(Spine.TrackEntry);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> trackEntryMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 			trackEntryMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE48(Spine.SkeletonExtensions.AllowImmediateQueue).Method);
-			trackEntryMap.Add(trackEntryType, trackEntryMethods);
+			extensionMap.Add(typeof(Spine.TrackEntry), trackEntryMethods);
 
-			System.Collections.Generic.Dictionary<System.Type, System.Collections.Generic.IEnumerable<System.Reflection.MethodInfo>> skinMap = extensionMap;
-
-			System.Type skinType = typeof(Spine.Skin);
 			System.Collections.Generic.List<System.Reflection.MethodInfo> skinMethods = new System.Collections.Generic.List<System.Reflection.MethodInfo>();
 
 			// Both Skin helpers fill a results list supplied by the caller, one with names and one
@@ -400,7 +334,7 @@ namespace XLua
 			skinMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE49(Spine.SkeletonExtensions.FindNamesForSlot).Method);
 
 			skinMethods.Add(new InternalGlobalsExtensions.__GEN_DELEGATE50(Spine.SkeletonExtensions.FindAttachmentsForSlot).Method);
-			skinMap.Add(skinType, skinMethods);
+			extensionMap.Add(typeof(Spine.Skin), skinMethods);
 			// The map is published only after every entry has been added.
 			InternalGlobals.extensionMethodMap = extensionMap;
 			// Installs the callbacks the scripting layer uses to read array elements from scripts;
