@@ -190,7 +190,7 @@ public class DynamicSelectScroll : MonoBehaviour
         
         // One spare card on each side of the cards that span the screen. Example: 1280 px wide
         // with 460 spacing gives ceil(2.78) = 3, so 5 cards are kept alive and recycled.
-        int maxNum = Mathf.CeilToInt(mScreenWidth / (float)ItemSpacing);
+        int maxNum = Mathf.CeilToInt(mScreenWidth / ItemSpacing);
         mDynamicItemMaxCount = maxNum + 2;
 
         mUIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(mSelectScrollGo);
@@ -416,7 +416,7 @@ public class DynamicSelectScroll : MonoBehaviour
         itemGo.transform.localPosition = Vector3.zero;
         itemGo.transform.localScale = Vector3.one;
         itemGo.name = config.key;
-        GameObjectInfo itemGameObjectInfo = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
+        DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
 
         GameObject lockGo = WJUtils.FindGameObjectByNameInAllChildren(itemGo, "lock");
         if (mIsHuaWeiChannel)
@@ -459,7 +459,7 @@ public class DynamicSelectScroll : MonoBehaviour
         itemGo.transform.localScale = Vector3.one;
         itemGo.transform.localPosition = Vector3.zero;
         itemGo.name = config.key;
-        GameObjectInfo itemGameObjectInfo = DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
+        DeerCSUtils.GetComponent<GameObjectInfo>(itemGo);
         
         DeerUIEventListener UIEvent = DeerCSUtils.GetComponent<DeerUIEventListener>(itemGo);
         UIEvent.IsRaycastToParentEvent = true;

@@ -51,10 +51,10 @@ namespace DownloadModule
                 bundle = bundle.ToLower();
                 var target = GetResourceRootPath() + "/" + bundle;
                 var assetBundle = AssetBundle.LoadFromFile(target);
-                var result = (UnityEngine.Object)assetBundle.LoadAsset<T>(asset);
+                var result = assetBundle.LoadAsset<T>(asset);
                 assetBundle.Unload(false);
                 // Gives null when no asset of that name and type is in the bundle.
-                return result as T;
+                return result;
             }
             catch (System.Exception error)
             {
