@@ -147,7 +147,7 @@ public class ScrollRectDragItem : MonoBehaviour, IPointerClickHandler,IDragHandl
         // Angle of the vector from the current pointer back to the press point, negated, in
         // degrees. Moving straight up gives atan2(-d, 0) = -90, so the angle is 90 and falls
         // inside 30..150.
-        float angle = (-Mathf.Atan2(eventData.pressPosition.y - eventData.position.y, eventData.pressPosition.x - eventData.position.x) * 180 / Mathf.PI);
+        float angle = (-Mathf.Atan2(eventData.pressPosition.y - eventData.position.y, eventData.pressPosition.x - eventData.position.x) * Mathf.Rad2Deg);
         if (eventData.delta.y > 0 && angle > 30 && angle < 150)
         {
             return true;
@@ -162,7 +162,7 @@ public class ScrollRectDragItem : MonoBehaviour, IPointerClickHandler,IDragHandl
     /// </summary>
     protected bool DragValidCheckV(PointerEventData eventData)
     {
-        float angle = (-Mathf.Atan2(eventData.pressPosition.y - eventData.position.y, eventData.pressPosition.x - eventData.position.x) * 180 / Mathf.PI);
+        float angle = (-Mathf.Atan2(eventData.pressPosition.y - eventData.position.y, eventData.pressPosition.x - eventData.position.x) * Mathf.Rad2Deg);
 
         if (m_pageView.horizontal)
         {

@@ -61,7 +61,7 @@ public class RenderTexturePainter : MonoBehaviour
     {
         float halfWidth = brushSize * brushScale * 0.5f;
         float halfHeight = halfWidth * 0.25f;
-        float rad = -penRoateAngle * Mathf.PI / 180f;
+        float rad = -penRoateAngle * Mathf.Deg2Rad;
         float cos = (float)System.Math.Cos(rad);
         float sin = (float)System.Math.Sin(rad);
         int reach = Mathf.CeilToInt(halfWidth);
