@@ -378,37 +378,37 @@ public class ScrollRectDragItem : MonoBehaviour, IPointerClickHandler,IDragHandl
         m_drag.enabled = false;
         this.enabled = false;
 
-        Sequence m_tweenSeq = DOTween.Sequence();
+        Sequence tweenSeq = DOTween.Sequence();
 
         // Hops from the cached rest height, not the current one, so repeated taps do not keep
         // climbing.
         float posY = m_cacheDefaultPos.y;
 
-        m_tweenSeq.Append(tool_default_Image.rectTransform.DOAnchorPosY(posY + jumpHeight, 0.1f));
-        m_tweenSeq.Append(tool_default_Image.rectTransform.DOAnchorPosY(posY, 0.1f));
-        m_tweenSeq.Append(tool_default_Image.rectTransform.DOAnchorPosY(posY + jumpHeight / 2f, 0.1f));
-        m_tweenSeq.Append(tool_default_Image.rectTransform.DOAnchorPosY(posY, 0.1f));
+        tweenSeq.Append(tool_default_Image.rectTransform.DOAnchorPosY(posY + jumpHeight, 0.1f));
+        tweenSeq.Append(tool_default_Image.rectTransform.DOAnchorPosY(posY, 0.1f));
+        tweenSeq.Append(tool_default_Image.rectTransform.DOAnchorPosY(posY + jumpHeight / 2f, 0.1f));
+        tweenSeq.Append(tool_default_Image.rectTransform.DOAnchorPosY(posY, 0.1f));
 
-        m_tweenSeq.OnComplete(()=> {
+        tweenSeq.OnComplete(()=> {
             m_drag.enabled = true;
             this.enabled = true;
         });
 
-        m_tweenSeq.Play();
+        tweenSeq.Play();
 
         if (tool_bottom_img)
         {
-            Sequence m_bottomSeq = DOTween.Sequence();
+            Sequence bottomSeq = DOTween.Sequence();
 
             posY = tool_bottom_img.rectTransform.localPosition.y;
 
             // The base moves down while the image moves up.
-            m_bottomSeq.Append(tool_bottom_img.rectTransform.DOLocalMoveY(posY - jumpHeight, 0.1f));
-            m_bottomSeq.Append(tool_bottom_img.rectTransform.DOLocalMoveY(posY, 0.1f));
-            m_bottomSeq.Append(tool_bottom_img.rectTransform.DOLocalMoveY(posY - jumpHeight / 2f, 0.1f));
-            m_bottomSeq.Append(tool_bottom_img.rectTransform.DOLocalMoveY(posY, 0.1f));
+            bottomSeq.Append(tool_bottom_img.rectTransform.DOLocalMoveY(posY - jumpHeight, 0.1f));
+            bottomSeq.Append(tool_bottom_img.rectTransform.DOLocalMoveY(posY, 0.1f));
+            bottomSeq.Append(tool_bottom_img.rectTransform.DOLocalMoveY(posY - jumpHeight / 2f, 0.1f));
+            bottomSeq.Append(tool_bottom_img.rectTransform.DOLocalMoveY(posY, 0.1f));
 
-            m_bottomSeq.Play();
+            bottomSeq.Play();
         }
     }
 
